@@ -630,6 +630,7 @@ public class GameManager : MonoBehaviour
     {
         GameObject obj = GetMissileExplosion();
         obj.transform.position = pos;
+        obj.GetComponent<ParticleController>().StartExposion();
     }
     #endregion
 
