@@ -121,6 +121,7 @@ namespace UnityEngine
         internal static void LeaveContacts(GameObject obj) => touching.RemoveWhere(pair => pair.Item1.gameObject == obj || pair.Item2.gameObject == obj);
         static void Trigger(Collider2D self, Collider2D other)
         {
+            if (!self.gameObject.activeSelf) return;
             foreach (MonoBehaviour behaviour in self.gameObject.components.OfType<MonoBehaviour>().ToList())
                 behaviour.Send("OnTriggerEnter2D", other);
         }
