@@ -184,9 +184,9 @@ namespace UnityEngine
         static void Resume(Routine routine)
         {
             if (routine.stopped) return;
-            if (!routine.body.MoveNext()) routine.stopped = true;
-            if (routine.stopped)
+            if (!routine.body.MoveNext() || routine.stopped)
             {
+                routine.stopped = true;
                 routines.Remove(routine);
                 return;
             }
