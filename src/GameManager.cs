@@ -74,8 +74,8 @@ public class GameManager : MonoBehaviour
     [SerializeField] private int maxActiveCoins = 5;
     [SerializeField] private int maxActiveShields = 5;
     [SerializeField] private int maxActiveClouds = 5;
-    [SerializeField][Range(0f,0.6f)]private float coinFrequency = 3f;
-    [SerializeField] [Range(0f, 0.6f)] private float shieldFrequency = 3f;
+    [SerializeField][Range(0f,0.6f)]private float coinFrequency = 0.6f;
+    [SerializeField] [Range(0f, 0.6f)] private float shieldFrequency = 0.6f;
     [SerializeField] private float colorLerpTime = 20;
     [SerializeField] private float minSpamMissileDelay = 0.5f;
     [SerializeField] private float maxSpamMissileDelay = 2f;
@@ -467,8 +467,8 @@ public class GameManager : MonoBehaviour
     {
         Random.InitState(System.DateTime.Now.Millisecond);
         int index = Random.Range(0, backgroundColors.Length);
-        // Unlike the other loops this one keeps running through Prepare and Revive, and stops only
-        // on GameOver.
+        // Unlike the other loops this one keeps running through Prepare and Revive, and stops on
+        // GameOver or when SetContinueGame stops all loops.
         while(gameState != GameState.GameOver)
         {
             Color startColor = backgroundColors[index];
@@ -653,8 +653,10 @@ public class GameManager : MonoBehaviour
     /// 
     public void SetContinueGame()
     {
-        // IsRevived stays true until PrepareGame resets it.
+        // IsRevived stays true until PrepareGame resets it. The loops still running from before
+        // the revive are stopped, so PlayingGame does not start a second of each.
         IsRevived = true;
+        StopAllCoroutines();
         PlayingGame();
     }
     #region few methods when the clck is pressed on UI interfaces

@@ -48,6 +48,7 @@ public class MissileController : MonoBehaviour
     {
         movingSpeed = Random.Range(minMovingSpeed, maxMovingSpeed);
         rotatingSpeed = Random.Range(minRotatingSpeed, maxRotatingSpeed);
+        GetComponent<Rigidbody2D>().constraints = RigidbodyConstraints2D.None;
 
         PlaceMissileIndiactor();
     }

@@ -279,13 +279,24 @@ public class JobTests
     {
         Load();
         Game.PlayingGame();
-        Hit();
+        Game.SpawnMissiles();
+        MissileController missile = Active<MissileController>().Single();
+        Engine.Step();
+        Game.DeactivatePlayerEffects();
+        Engine.Step();
+        Game.ActivatePlayerEffect();
+        missile.transform.position = Player.transform.position;
+        Engine.Step();
         Assert.Equal(GameState.Revive, Game.GameState);
         Engine.Step();
         Assert.Empty(Active<MissileController>());
         Game.SetContinueGame();
         Assert.True(Game.IsRevived);
         Assert.Equal(GameState.Playing, Game.GameState);
+        Game.SpawnMissiles();
+        Vector3 reused = missile.transform.position;
+        Engine.Step();
+        Assert.NotEqual(reused, missile.transform.position);
         Hit();
         Assert.Equal(GameState.GameOver, Game.GameState);
         UIManager.Instance.RestartBtn(0);
@@ -300,13 +311,16 @@ public class JobTests
     {
         Load();
         Set(Game, "maxActiveMissile", 0);
+        Set(Game, "shieldFrequency", 0f);
         Game.PlayingGame();
         Engine.Run(2.05f);
-        Set(Game, "maxActiveMissile", 1);
+        Game.Revive();
         Game.SetContinueGame();
+        Engine.Run(1.05f);
+        Set(Game, "maxActiveMissile", 1);
         Hit();
         Assert.Equal(GameState.GameOver, Game.GameState);
-        Assert.Equal(("YOUR_LEADERBOARD_ID", 2L), Social.reported.Last());
+        Assert.Equal(("YOUR_LEADERBOARD_ID", 3L), Social.reported.Last());
         UIManager.Instance.RestartBtn(0);
         Engine.Run(0.05f);
         Assert.Equal(GameState.Playing, Game.GameState);
