@@ -374,21 +374,21 @@ public class GameManager : MonoBehaviour
             if (difficultyIndex > missiles.Length) difficultyIndex = missiles.Length;
             // Random.Range with ints excludes the upper bound, so the index stays below
             // difficultyIndex.
-            GameObject missle = GetMisile(Random.Range(0, difficultyIndex));
-            missle.transform.position = spawnPos;
+            GameObject missile = GetMissile(Random.Range(0, difficultyIndex));
+            missile.transform.position = spawnPos;
         }
     }
-    public GameObject SpawnMissileIndictor()
+    public GameObject SpawnMissileIndicator()
     {
         GameObject missileIndicator = Instantiate(MissileIndicator);
         return missileIndicator;
     }
-    public GameObject SpawnStarIndictor()
+    public GameObject SpawnStarIndicator()
     {
         GameObject Indicator = Instantiate(StarIndicator);
         return Indicator;
     }
-    public GameObject SpawnSheildIndictor()
+    public GameObject SpawnShieldIndicator()
     {
         GameObject Indicator = Instantiate(SheildIndicator);
         return Indicator;
@@ -530,7 +530,7 @@ public class GameManager : MonoBehaviour
     /// first prefab whose difficultyIndex matches is instantiated. If no prefab matches, null is
     /// returned.
     /// </summary>
-    private GameObject GetMisile(int difficultyIndex)
+    private GameObject GetMissile(int difficultyIndex)
     {
         foreach (var Missile in listMissilesControl)
         {
@@ -541,12 +541,12 @@ public class GameManager : MonoBehaviour
             }
         }
        
-        foreach(var missle in missiles)
+        foreach(var missile in missiles)
         {
-            MissileController controller = missle.GetComponent<MissileController>();
+            MissileController controller = missile.GetComponent<MissileController>();
             if (controller.difficultyIndex == difficultyIndex)
             {
-                MissileController mc = Instantiate(missle, Vector2.zero, Quaternion.identity).GetComponent<MissileController>();
+                MissileController mc = Instantiate(missile, Vector2.zero, Quaternion.identity).GetComponent<MissileController>();
                 listMissilesControl.Add(mc);
                 return mc.gameObject;
             }
@@ -585,12 +585,12 @@ public class GameManager : MonoBehaviour
     }
     private GameObject GetShield()
     {
-        foreach (var shiled in listShield)
+        foreach (var shield in listShield)
         {
-            if (!shiled.activeInHierarchy)
+            if (!shield.activeInHierarchy)
             {
-                shiled.SetActive(true);
-                return shiled;
+                shield.SetActive(true);
+                return shield;
             }
         }
         GameObject obj = Instantiate(shieldPrefab, Vector2.zero, Quaternion.identity);
@@ -630,7 +630,7 @@ public class GameManager : MonoBehaviour
     {
         GameObject obj = GetMissileExplosion();
         obj.transform.position = pos;
-        obj.GetComponent<ParticleController>().StartExposion();
+        obj.GetComponent<ParticleController>().StartExplosion();
     }
     #endregion
 

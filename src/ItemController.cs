@@ -26,7 +26,7 @@ public class ItemController : MonoBehaviour
     {
         if(GameManager.Instance.GameState == GameState.Playing)
         {
-            CheckCameraVisibulity();
+            CheckCameraVisibility();
             float distance = Vector2.Distance(transform.position, PlayerController.Instance.transform.position);
             // Items 20 or more units from the player go back to the pool.
             if (distance >= 20f)
@@ -72,17 +72,17 @@ public class ItemController : MonoBehaviour
     {
         if (itemType == ItemType.Coin)
         {
-            Indicator = GameManager.Instance.SpawnStarIndictor();
+            Indicator = GameManager.Instance.SpawnStarIndicator();
         }
         else if (itemType == ItemType.Shield)
         {
-            Indicator = GameManager.Instance.SpawnSheildIndictor();
+            Indicator = GameManager.Instance.SpawnShieldIndicator();
         }
         // For any ItemType other than Coin or Shield, Indicator keeps its previous value, which
         // may be null.
         Indicator.transform.position = transform.position;
     }
-    public void CheckCameraVisibulity()
+    public void CheckCameraVisibility()
     {
         Vector3 screenPoint = Camera.main.WorldToViewportPoint(transform.position);
         if (screenPoint.x > 1 || screenPoint.x < 0 || screenPoint.y > 1 || screenPoint.y < 0)

@@ -70,7 +70,7 @@ public class MissileController : MonoBehaviour
                 if(player.gameObject.activeInHierarchy)
                 {
                     SetAudioVolume();
-                    CheckCameraVisibulity();
+                    CheckCameraVisibility();
                     Vector2 direction = (Vector2)player.position - rigid.position;
                     // The z of the cross product has the sign of which side the target lies on, so
                     // the angular velocity turns the nose toward the player.
@@ -124,7 +124,7 @@ public class MissileController : MonoBehaviour
         Source.volume = currentVol;
     }
 
-    public void CheckCameraVisibulity()
+    public void CheckCameraVisibility()
     {
         Vector3 screenPoint = Camera.main.WorldToViewportPoint(transform.position);
         if (screenPoint.x > 1 || screenPoint.x <0 || screenPoint.y > 1 || screenPoint.y < 0)
@@ -139,7 +139,7 @@ public class MissileController : MonoBehaviour
     }
     public void PlaceMissileIndiactor()
     {
-        Indicator = GameManager.Instance.SpawnMissileIndictor();
+        Indicator = GameManager.Instance.SpawnMissileIndicator();
         Indicator.transform.position = transform.position;
     }
     private void MoveIndicator()

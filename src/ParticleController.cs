@@ -6,17 +6,17 @@ public class ParticleController : MonoBehaviour
 {
     private ParticleSystem parSys;
 
-    public void StartExposion()
+    public void StartExplosion()
     {
             if (parSys == null)
             {
                 parSys = GetComponent<ParticleSystem>();
             }
-            StartCoroutine(Exploring());
+            StartCoroutine(Exploding());
       
     }
 
-   private IEnumerator Exploring()
+   private IEnumerator Exploding()
     {
       
             parSys.Play();
