@@ -14,7 +14,7 @@ public class ItemController : MonoBehaviour
     /// </summary>
     private void OnEnable()
     {
-        PlaceMissileIndiactor();
+        PlaceIndicator();
     }
     void Start()
     {
@@ -47,7 +47,7 @@ public class ItemController : MonoBehaviour
                AudioManager.Instance.PlayCoinClip();
                 // The coin stays active until the end of the frame, so the particle uses its
                 // position and the coin is added once before it is disabled.
-                StartCoroutine(MovetoCoingImgPos());
+                StartCoroutine(CollectCoin());
                
             }
             else
@@ -58,7 +58,7 @@ public class ItemController : MonoBehaviour
         }
     }
 
-    private IEnumerator MovetoCoingImgPos()
+    private IEnumerator CollectCoin()
     {
         yield return new WaitForEndOfFrame();
 
@@ -68,7 +68,7 @@ public class ItemController : MonoBehaviour
 
         gameObject.SetActive(false);
     }
-    public void PlaceMissileIndiactor()
+    public void PlaceIndicator()
     {
         if (itemType == ItemType.Coin)
         {

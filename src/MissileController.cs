@@ -50,7 +50,7 @@ public class MissileController : MonoBehaviour
         rotatingSpeed = Random.Range(minRotatingSpeed, maxRotatingSpeed);
         GetComponent<Rigidbody2D>().constraints = RigidbodyConstraints2D.None;
 
-        PlaceMissileIndiactor();
+        PlaceIndicator();
     }
 
     public void Update()
@@ -137,7 +137,7 @@ public class MissileController : MonoBehaviour
         }
         MoveIndicator();
     }
-    public void PlaceMissileIndiactor()
+    public void PlaceIndicator()
     {
         Indicator = GameManager.Instance.SpawnMissileIndicator();
         Indicator.transform.position = transform.position;
