@@ -380,18 +380,15 @@ public class GameManager : MonoBehaviour
     }
     public GameObject SpawnMissileIndicator()
     {
-        GameObject missileIndicator = Instantiate(MissileIndicator);
-        return missileIndicator;
+        return Instantiate(MissileIndicator);
     }
     public GameObject SpawnStarIndicator()
     {
-        GameObject Indicator = Instantiate(StarIndicator);
-        return Indicator;
+        return Instantiate(StarIndicator);
     }
     public GameObject SpawnShieldIndicator()
     {
-        GameObject Indicator = Instantiate(SheildIndicator);
-        return Indicator;
+        return Instantiate(SheildIndicator);
     }
     /// <summary>
     /// Spawn points lie 10% outside each corner of the viewport, so missiles appear off-screen.
