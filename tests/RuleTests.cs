@@ -5,7 +5,7 @@ using Xunit;
 using static Scene;
 
 /// <summary>
-/// The rules that the jobs rest on.
+/// The rules that the gameplay rests on.
 /// </summary>
 public class RuleTests
 {

@@ -5,9 +5,9 @@ using Xunit;
 using static Scene;
 
 /// <summary>
-/// One test a job, each from the example's scene with the buttons pressed as the scene's buttons call them.
+/// A test for each thing the game does, each from the example's scene with the buttons pressed as the scene's buttons call them.
 /// </summary>
-public class JobTests
+public class GameplayTests
 {
     [Fact]
     public void StartLoadsIntoPrepareAndStartsTheMusicHalfASecondLater()
